@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameLikesAnim : Singleton<GameLikesAnim>
+{
+    [SerializeField] private Animator animator;
+
+    public void PlayAnim()
+    {
+        animator.SetTrigger("Play");
+    }
+}
