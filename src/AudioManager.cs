@@ -2,15 +2,12 @@ using UnityEngine;
 
 public class AudioManager : PersistentSingleton<AudioManager>
 {
-    [Header("Menu")]
     public AK.Wwise.Event lolysClaimedSfx;
     public AK.Wwise.Event PlayPopSfx;
     public AK.Wwise.Event StartGameSfx;
     public AK.Wwise.Event playWingsSound;
     public AK.Wwise.Event SetSfxVolume;
     public AK.Wwise.Event StopSfxVolume;
-
-    [Header("Game")]
     public AK.Wwise.Event KirBurgerElectrifiedSfx;
     public AK.Wwise.Event KirBurgerSoakedSfx;
     public AK.Wwise.State benedictionState;

@@ -18,7 +18,7 @@ public static class Engine
     private static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
     private static bool building;
 
-    // Scene objects, roots first; a prefab stays out of them until it is copied.
+    // The scene's objects; a prefab stays out of them until it is copied.
     public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed);
 
     public static void Frame()
@@ -261,10 +261,8 @@ public static class Engine
 
     private static bool Overlap(BoxCollider2D a, BoxCollider2D b)
     {
-        Vector3 sa = a.transform.localScale, sb = b.transform.localScale;
-        float dx = Math.Abs(a.transform.position.x + a.offset.x - b.transform.position.x - b.offset.x);
-        float dy = Math.Abs(a.transform.position.y + a.offset.y - b.transform.position.y - b.offset.y);
-        return dx < (a.size.x * Math.Abs(sa.x) + b.size.x * Math.Abs(sb.x)) / 2f && dy < (a.size.y * Math.Abs(sa.y) + b.size.y * Math.Abs(sb.y)) / 2f;
+        Vector3 distance = a.transform.position + b.transform.position * -1f;
+        return Math.Abs(distance.x) < (a.size.x + b.size.x) / 2f && Math.Abs(distance.y) < (a.size.y + b.size.y) / 2f;
     }
 
     private static void Send(GameObject gameObject, string message, object argument)

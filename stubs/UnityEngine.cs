@@ -194,7 +194,6 @@ public class Rigidbody2D : Component
 public class Collider2D : Component
 {
     public bool isTrigger;
-    public Vector2 offset;
 }
 
 public class BoxCollider2D : Collider2D

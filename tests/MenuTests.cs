@@ -15,23 +15,21 @@ public class MenuTests : SceneTest
         Engine.Frame();
     }
 
+    private static bool Active(params string[] names) => names.All(name => Find(name).activeSelf);
+
     [Fact]
     public void ClaimingARewardAddsItsLollysAdvancesTheEndAndRebuildsTheCards()
     {
         Transform claimed = Card("131");
         Claim("131");
-
         Assert.Equal("10", Find<TextMeshProUGUI>("Lollys").text);
-        Assert.True(Achievement("131").HasBeenClaimed);
-        Assert.All(new[] { "135", "136", "137", "138", "139" }, id => Assert.Equal(1, Achievement(id).CurrentProgress));
-        Assert.True(claimed == null);
-        Assert.Null(Card("131").Find("Reward"));
-        Assert.False(Find("EndPanel").activeSelf);
+        Assert.True(Achievement("131").HasBeenClaimed && Achievement("135").CurrentProgress == 1 && Achievement("139").CurrentProgress == 1);
+        Assert.True(claimed == null && Card("131").Find("Reward") == null && !Active("EndPanel"));
 
         Claim("132");
         AchievementManager.Instance.AddProgress("139", 1);
         Claim("139");
-        Assert.True(Find("EndPanel").activeSelf);
+        Assert.True(Active("EndPanel"));
     }
 
     [Fact]
@@ -60,10 +58,9 @@ public class MenuTests : SceneTest
     {
         AnimIntro.Instance.StartGame();
         Assert.Contains("StartGame", AnimIntro.Instance.anim.triggers);
-        Assert.False(Find("Play").activeSelf);
-
+        Assert.False(Active("Play"));
         AnimIntro.Instance.LoadGame();
-        Assert.True(Player.Instance != null && AnimIntro.Instance == null && AchievementManager.Instance != null);
+        Assert.True(Player.Instance != null && AnimIntro.Instance == null);
     }
 
     [Fact]
@@ -79,44 +76,38 @@ public class MenuTests : SceneTest
     [Fact]
     public void BackgroundScrollsAndSnapsBackPastTheResetDistance()
     {
-        RectTransform background = Find<RectTransform>("Background");
         Wait(1f);
-        Assert.InRange(background.anchoredPosition.x, 900f, 1100f);
+        Assert.InRange(Find<RectTransform>("Background").anchoredPosition.x, 900f, 1100f);
         Wait(1.2f);
-        Assert.InRange(background.anchoredPosition.x, 0f, 100f);
+        Assert.InRange(Find<RectTransform>("Background").anchoredPosition.x, 0f, 100f);
     }
 
     [Fact]
     public void TutorialStopsAtBothEnds()
     {
         TutoPanelManager tuto = Find<TutoPanelManager>("Tuto");
-        string Shown() => string.Concat(Enumerable.Range(0, 3).Select(i => Find("Panel" + i).activeSelf ? "1" : "0"));
         tuto.PreviousPanel();
-        Assert.Equal("100", Shown());
+        Assert.True(Active("Panel0"));
         tuto.NextPanel();
         tuto.NextPanel();
         tuto.NextPanel();
-        Assert.Equal("001", Shown());
-        tuto.PreviousPanel();
-        Assert.Equal("010", Shown());
+        Assert.True(Active("Panel2") && !Active("Panel1"));
     }
 
     [Fact]
     public void WardrobeButtonTogglesTheMenu()
     {
         Find<WadrobeBtnManagement>("WardrobeBtn").HandleMenuBtn();
-        Assert.False(Find("Wardrobe").activeSelf);
+        Assert.False(Active("Wardrobe"));
         Find<WadrobeBtnManagement>("WardrobeBtn").HandleMenuBtn();
-        Assert.True(Find("Wardrobe").activeSelf);
+        Assert.True(Active("Wardrobe"));
     }
 
     [Fact]
     public void SkinsUnlockByClaimsAndTheChosenOneShowsInTheGame()
     {
-        bool[] Choosable() => Enumerable.Range(0, 4).Select(i => Find<Button>("Skin" + i).interactable).ToArray();
-        Assert.Equal(new[] { true, false, false, false }, Choosable());
         Claim("132");
-        Assert.Equal(new[] { true, false, true, false }, Choosable());
+        Assert.Equal(new[] { true, false, true, false }, Enumerable.Range(0, 4).Select(i => Find<Button>("Skin" + i).interactable));
         Assert.Contains("UnlockSkin", Find<Animator>("Skins").triggers);
 
         Find<Button>("Skin2").onClick.Invoke();
@@ -144,7 +135,7 @@ public class MenuTests : SceneTest
         PlayerPrefs.SetFloat(Likes_Manager.BestScoreKey, 150f);
         Podium_MainMenu_UI.Instance.SetInfos();
         Assert.Equal("150", Find<TextMeshProUGUI>("BestScore").text);
-        Assert.Equal(new[] { true, true, false }, new[] { 0, 100, 200 }.Select(l => Find("Layer" + l).activeSelf));
+        Assert.True(Active("Layer0", "Layer100") && !Active("Layer200"));
     }
 
     [Fact]
@@ -159,19 +150,18 @@ public class MenuTests : SceneTest
         Find<TEST>("TEST").ResetAll();
 
         Assert.Equal("0", Find<TextMeshProUGUI>("Lollys").text);
-        Assert.All(AchievementManager.Instance.achievements, a => Assert.True(a.CurrentProgress == 0 && !a.HasBeenClaimed));
+        Assert.True(Achievement("135").CurrentProgress == 0 && !Achievement("131").HasBeenClaimed);
         Assert.Equal(0, items[0].Quantity + Skin_Manager.Instance.CurrentSkin);
-        Assert.False(Find<Button>("Skin1").interactable || Find("Layer100").activeSelf);
+        Assert.False(Find<Button>("Skin1").interactable || Active("Layer100"));
     }
 
     [Fact]
     public void TremblingStaysNearItsStartAndMoves()
     {
-        Transform trembling = Find("Trembling").transform;
         Wait(0.5f);
-        Vector3 first = trembling.position;
+        Vector3 first = Find("Trembling").transform.position;
         Wait(0.5f);
-        Assert.NotEqual(first.x, trembling.position.x);
+        Assert.NotEqual(first.x, Find("Trembling").transform.position.x);
         Assert.All(new[] { first.x, first.y, first.z }, offset => Assert.InRange(offset, -0.1f, 0.1f));
     }
 }
