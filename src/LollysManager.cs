@@ -3,20 +3,22 @@ using UnityEngine;
 
 public class LollysManager : Singleton<LollysManager>
 {
+    private const string SaveKey = "Lollys";
+
     [SerializeField] private TextMeshProUGUI lollysText;
 
     public int Lollys { get; private set; }
 
     void Start()
     {
-        Lollys = PlayerPrefs.GetInt("Lollys", 0);
+        Lollys = PlayerPrefs.GetInt(SaveKey, 0);
         SetLollys();
     }
 
     public void AddLollys(int amount)
     {
         Lollys += amount;
-        PlayerPrefs.SetInt("Lollys", Lollys);
+        PlayerPrefs.SetInt(SaveKey, Lollys);
     }
 
     public void SetLollys()
@@ -27,7 +29,7 @@ public class LollysManager : Singleton<LollysManager>
     public void ResetLollys()
     {
         Lollys = 0;
-        PlayerPrefs.SetInt("Lollys", Lollys);
+        PlayerPrefs.SetInt(SaveKey, Lollys);
         SetLollys();
     }
 }

@@ -261,7 +261,7 @@ public static class Engine
 
     private static bool Overlap(BoxCollider2D a, BoxCollider2D b)
     {
-        Vector3 distance = a.transform.position + b.transform.position * -1f;
+        Vector3 distance = a.transform.position - b.transform.position;
         return Math.Abs(distance.x) < (a.size.x + b.size.x) / 2f && Math.Abs(distance.y) < (a.size.y + b.size.y) / 2f;
     }
 

@@ -67,7 +67,11 @@ public class GameObject : Object
         T found = GetComponent<T>();
         foreach (Transform child in transform.children)
         {
-            found = found != null ? found : child.gameObject.GetComponentInChildren<T>();
+            if (found != null)
+            {
+                break;
+            }
+            found = child.gameObject.GetComponentInChildren<T>();
         }
         return found;
     }
@@ -241,6 +245,7 @@ public struct Vector3
     public static Vector3 one => new Vector3(1f, 1f, 1f);
     public static Vector3 left => new Vector3(-1f, 0f, 0f);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
