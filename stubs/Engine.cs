@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's player loop: one Frame() call a frame runs Start, Update,
-// coroutines, the 2D physics step and the frame's destroys; Load builds a scene through its builder.
+// Stand-in for the Unity engine's player loop: Frame() runs Start, Update, coroutines, the 2D
+// physics step and the frame's destroys; Load builds a scene through its builder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +19,7 @@ public static class Engine
     private static bool building;
 
     // The scene's objects; a prefab stays out of them until it is copied.
-    public static IEnumerable<GameObject> Objects => objects.Where(o => !o.destroyed);
+    public static IEnumerable<GameObject> Objects => objects;
 
     public static void Frame()
     {
@@ -57,7 +57,7 @@ public static class Engine
         }
     }
 
-    // Marks a built object and its children as a prefab: an asset that only its copies bring to life.
+    // Marks an object and its children as a prefab, that only its copies bring to life.
     public static GameObject Prefab(GameObject root)
     {
         root.asset = true;
@@ -116,7 +116,7 @@ public static class Engine
         }
     }
 
-    // Serialized fields of serializable classes, lists and arrays are never null, as the engine makes them.
+    // Serialized fields of serializable classes, lists and arrays are never null.
     internal static void Init(object target)
     {
         foreach (FieldInfo field in Fields(target.GetType()).Where(f => f.GetValue(target) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField)))))

@@ -1,5 +1,4 @@
-// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems), scene
-// loading (UnityEngine.SceneManagement) and TextMeshPro (TMPro): the state that the scripts set and
+// Stand-in for Unity's UI, events, scene loading and TextMeshPro: the state that the scripts set and
 // read; nothing is drawn.
 using System;
 using System.Collections.Generic;
@@ -35,7 +34,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // The stand-in for scene files: the start, or a test, registers a builder for each scene.
+        // The stand-in for scene files: a builder for each scene.
         public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
 
         public static void LoadScene(string sceneName) => Engine.Load(sceneName);
@@ -87,7 +86,7 @@ namespace TMPro
     }
 }
 
-// Sets a [SerializeField] field by name, as the inspector does: for the scene builders and tests.
+// Sets a [SerializeField] field by name, as the inspector does.
 public static class Inspector
 {
     public static T Set<T>(this T target, string field, object value)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): only the members that src/ calls, written from its
-// callers, so that the scripts run on .NET; Engine.cs plays the engine's frame loop. Nothing is rendered.
+// Stand-in for the Unity engine (UnityEngine): only the members that src/ calls, so that the scripts
+// run on .NET; nothing is rendered.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +19,6 @@ public class Object
     public static bool operator !=(Object a, Object b) => !(a == b);
     private static bool IsNull(Object o) => o is null || o.destroyed;
 
-    public static T Instantiate<T>(T original) where T : Object => Engine.Copy(original, null, null);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Copy(original, parent, null);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Copy(original, null, position);
     public static void Destroy(Object obj) => Engine.doomed.Add(obj);
@@ -57,6 +56,7 @@ public class GameObject : Object
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+    public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
     public T GetComponentInChildren<T>()
     {
@@ -247,8 +247,6 @@ public struct Vector3
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator *(float d, Vector3 a) => a * d;
-    public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 }
 
 public struct Quaternion
@@ -273,22 +271,8 @@ public static class Mathf
     public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     public static float Repeat(float t, float length) => Math.Clamp(t - MathF.Floor(t / length) * length, 0f, length);
 
-    // Gradient noise, about 0 to 1, smooth in x and y.
-    public static float PerlinNoise(float x, float y)
-    {
-        int xi = (int)MathF.Floor(x), yi = (int)MathF.Floor(y);
-        float fx = x - xi, fy = y - yi;
-        float u = fx * fx * (3f - 2f * fx), v = fy * fy * (3f - 2f * fy);
-        float bottom = Lerp(Gradient(xi, yi, fx, fy), Gradient(xi + 1, yi, fx - 1f, fy), u);
-        float top = Lerp(Gradient(xi, yi + 1, fx, fy - 1f), Gradient(xi + 1, yi + 1, fx - 1f, fy - 1f), u);
-        return Lerp(bottom, top, v) * 0.5f + 0.5f;
-    }
-
-    private static float Gradient(int x, int y, float dx, float dy)
-    {
-        int hash = (x * 73856093 ^ y * 19349663) >> 3;
-        return ((hash & 1) == 0 ? dx : -dx) + ((hash & 2) == 0 ? dy : -dy);
-    }
+    // Smooth noise, 0 to 1, from two sine waves.
+    public static float PerlinNoise(float x, float y) => 0.5f + 0.25f * (MathF.Sin(x * 1.7f + y * 0.9f) + MathF.Sin(x * 0.6f - y * 2.3f));
 }
 
 public static class Time
@@ -333,13 +317,12 @@ public static class PlayerPrefs
         ? JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(FileName))
         : new Dictionary<string, string>();
 
-    public static int GetInt(string key, int defaultValue = 0) => HasKey(key) ? int.Parse(Values[key]) : defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0f) => HasKey(key) ? float.Parse(Values[key], System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
+    public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out string value) ? int.Parse(value) : defaultValue;
+    public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out string value) ? float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
     public static string GetString(string key, string defaultValue = "") => Values.GetValueOrDefault(key, defaultValue);
     public static void SetInt(string key, int value) => Values[key] = value.ToString();
     public static void SetFloat(string key, float value) => Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
     public static void SetString(string key, string value) => Values[key] = value;
-    public static bool HasKey(string key) => Values.ContainsKey(key);
     public static void DeleteAll() => Values.Clear();
     public static void Save() => System.IO.File.WriteAllText(FileName, JsonSerializer.Serialize(Values));
 }

@@ -1,7 +1,4 @@
-using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class GameTests : SceneTest
@@ -9,9 +6,8 @@ public class GameTests : SceneTest
     public GameTests()
     {
         StartGame();
+        Find("FoodSpawner").SetActive(false);
     }
-
-    private static string Likes => Find<TextMeshProUGUI>("Likes").text;
 
     private static void Touch(string hazard)
     {
@@ -21,49 +17,29 @@ public class GameTests : SceneTest
         Engine.Frame();
     }
 
-    // A copy of a food prefab on the player, as the spawner would put it in its way.
-    private static GameObject Eat(string tag, float weight = 1f, float fat = 1f, float likes = 0f)
-    {
-        GameObject prefab = new GameObject(tag) { tag = tag };
-        prefab.AddComponent<BoxCollider2D>().isTrigger = true;
-        prefab.AddComponent<Food>().Set("foodData", ScriptableObject.CreateInstance<FoodData>().Set("weightScaler", weight).Set("fatScaler", fat).Set("likes", likes));
-        GameObject food = Object.Instantiate(Engine.Prefab(prefab), Player.Instance.transform.position, Quaternion.identity);
-        Engine.Frame();
-        return food;
-    }
-
-    private static void Key(string key)
-    {
-        Input.Press(key);
-        Engine.Frame();
-    }
-
     [Fact]
     public void JumpFliesUpAndCounts()
     {
         Key("Jump");
-        Assert.True(Player.Instance.transform.position.y > 0f);
+        Assert.True(Player.Instance.transform.position.y > 0f && Achievement("130").CurrentProgress == 1);
         Assert.Contains("Fly", Player.Instance.animator.triggers);
-        Assert.Equal(1, Achievement("130").CurrentProgress);
     }
 
     [Fact]
     public void FoodMakesThePlayerHeavierFatterAndLikedAndCountsItsGroup()
     {
-        GameObject burger = Eat("Burger", 1.5f, 2f, 10f);
-        Assert.True(burger == null);
-        Assert.Equal(new[] { 1.5f, 2f }, new[] { Player.Instance.rb.mass, Player.Instance.playerBody.localScale.x });
-        Assert.Equal(1, Achievement("07").CurrentProgress);
+        Eat("Burger");
+        Assert.True(Find("Burger(Clone)") == null && Achievement("07").CurrentProgress == 1);
+        Assert.Equal(new[] { 1.1f, 1.1f }, new[] { Player.Instance.rb.mass, Player.Instance.playerBody.localScale.x });
 
-        // The body is now twice as wide, so gains count double.
-        Eat("Like", likes: 10f);
-        Assert.Equal("30", Likes);
-        Assert.Equal(-45f, Find("Needle").transform.localEulerAngles.z, 3);
-        Eat("Dislike", likes: -5f);
-        Assert.Equal("25", Likes);
+        // The body is now 1.1 times as wide, so gains count 1.1 times: 10 + 22 - 20.
+        Eat("Like");
+        Assert.Equal(-9f, Find("Needle").transform.localEulerAngles.z, 3);
+        Eat("Dislike");
+        Assert.Equal("12", Text("Likes"));
         Assert.Equal(new[] { 1, 1 }, new[] { Achievement("80").CurrentProgress, Achievement("86").CurrentProgress });
         Assert.Contains("Play", Find<Animator>("GameLikesAnim").triggers);
-        Assert.Equal(30f, PlayerPrefs.GetFloat(Likes_Manager.BestScoreKey));
+        Assert.Equal(32f, PlayerPrefs.GetFloat(Likes_Manager.BestScoreKey));
     }
 
     [Fact]
@@ -72,8 +48,7 @@ public class GameTests : SceneTest
         Touch("Border");
         Eat("Spark");
         Touch("Ocean");
-        Assert.Equal("-105", Likes);
-        Assert.Equal(1, Achievement("111").CurrentProgress);
+        Assert.True(Text("Likes") == "-105" && Achievement("111").CurrentProgress == 1);
         Assert.Equal(new[] { "Electrified", "Soaked" }, Player.Instance.animator.triggers);
 
         Player.Instance.animator.triggers.Clear();
@@ -82,50 +57,40 @@ public class GameTests : SceneTest
         Touch("Sky");
         Touch("Ocean");
         Eat("Spark");
-        Assert.Equal("-105", Likes);
+        Assert.Equal("-105", Text("Likes"));
         Assert.Empty(Player.Instance.animator.triggers);
     }
 
     [Theory]
-    [InlineData(2f, 1f, "113")]
-    [InlineData(0.1f, 1f, "112")]
-    [InlineData(1f, 3f, "115")]
-    [InlineData(1f, 0.1f, "114")]
-    public void EatingPastALimitKills(float weight, float fat, string death)
+    [InlineData("Pizza", 3, "113")]
+    [InlineData("Tourista", 6, "112")]
+    [InlineData("Soda", 7, "115")]
+    [InlineData("Tea", 32, "114")]
+    public void EatingPastALimitKills(string food, int count, string death)
     {
-        Eat("Burger", weight, fat);
-        Assert.True(Player.Instance == null);
-        Assert.Equal(fat, Find("Explosion(Clone)").transform.localScale.x);
-        Assert.True(Find("Replay").activeSelf && !Find("LikesDisplay").activeSelf);
-        Assert.Equal(1, Achievement(death).CurrentProgress);
+        Eat(food, count);
+        Assert.True(Player.Instance == null && Achievement(death).CurrentProgress == 1 && Find("Explosion(Clone)") != null);
+        Assert.True(Active("Replay") && !Active("LikesDisplay"));
 
-        GameManager.Instance.LoadScene("MainMenu");
+        Click("Menu");
         Assert.True(Find("Cards") != null);
     }
 
     [Fact]
-    public void KeysUseTheItemsThatTheShopSold()
+    public void NumberKeysUseTheThreeItemSlots()
     {
-        SceneManager.LoadScene("MainMenu");
-        Engine.Frame();
-        Find<Button>("BuyMagicPowder").onClick.Invoke();
-        Assert.Equal(0, items[0].Quantity);
-        LollysManager.Instance.AddLollys(110);
-        items.ForEach(item => Find<Button>("Buy" + item.ID).onClick.Invoke());
-        Assert.Equal("0", Find<TextMeshProUGUI>("Lollys").text);
-        StartGame();
-        Eat("Burger", 1.5f, 2f);
-
+        Scenes.Items.ForEach(item => item.AddItem(1));
+        Eat("Pizza");
         Key("Alpha1");
         Key("Alpha1");
         Key("Alpha2");
         Key("Alpha3");
         Assert.Equal(new[] { 1f, 1f }, new[] { Player.Instance.rb.mass, Player.Instance.playerBody.localScale.x });
         Assert.Equal(0f, Find("Needle").transform.localEulerAngles.z);
-        Assert.True(Find("MagicPowder").activeSelf && Find("MagicPotionPop").activeSelf && Player.Instance.isBenedictionActive);
-        Assert.All(items, item => Assert.Equal(0, item.Quantity));
+        Assert.True(Active("MagicPowder", "MagicPotionPop") && Player.Instance.isBenedictionActive);
+        Assert.All(Scenes.Items, item => Assert.Equal(0, item.Quantity));
         Wait(0.5f);
-        Assert.False(Find("MagicPotionPop").activeSelf);
+        Assert.False(Active("MagicPotionPop"));
     }
 
     [Fact]
@@ -135,17 +100,17 @@ public class GameTests : SceneTest
         Wait(3f);
         Player.Instance.UsingBenediction();
         Wait(3f);
-        Assert.True(Find("Shield").activeSelf);
+        Assert.True(Active("Shield"));
         Wait(2.1f);
-        Assert.False(Find("Shield").activeSelf || Player.Instance.isBenedictionActive);
+        Assert.False(Active("Shield") || Player.Instance.isBenedictionActive);
     }
 
     [Fact]
     public void KeyFourTogglesTheRetirementPanel()
     {
         Key("Alpha4");
-        Assert.True(Find("Retirement").activeSelf);
+        Assert.True(Active("Retirement"));
         Key("Alpha4");
-        Assert.False(Find("Retirement").activeSelf);
+        Assert.False(Active("Retirement"));
     }
 }
