@@ -164,7 +164,7 @@ public static class Scenes
         {
             Button("Menu", panel, () => manager.LoadScene("MainMenu"));
         }
-        Add<Likes_Manager>("Likes_Manager").Set("likesText", Add<TextMeshProUGUI>("Likes"));
+        Add<Likes_Manager>("Likes_Manager").Set("likesText", Add<TextMeshProUGUI>("Likes").Set("text", "0"));
         Game_Likes_UI likesUi = Add<Game_Likes_UI>("Game_Likes_UI");
         likesUi.LikesDisplay = Art("LikesDisplay");
         likesUi.Ballon = Art("Ballon");
