@@ -40,12 +40,13 @@ public static class Scenes
     private static List<T> Load<T>(string file) where T : ScriptableObject, new()
     {
         string[][] rows = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Data", file)).Select(line => line.Split(';')).ToArray();
+        FieldInfo[] fields = rows[0].Select(typeof(T).GetField).ToArray();
         return rows.Skip(1).Select(row =>
         {
             T asset = ScriptableObject.CreateInstance<T>();
             for (int i = 0; i < row.Length; i++)
             {
-                asset.Set(rows[0][i], Convert.ChangeType(row[i], typeof(T).GetField(rows[0][i]).FieldType, CultureInfo.InvariantCulture));
+                fields[i].SetValue(asset, Convert.ChangeType(row[i], fields[i].FieldType, CultureInfo.InvariantCulture));
             }
             return asset;
         }).ToList();
