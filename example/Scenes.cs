@@ -129,7 +129,7 @@ public static class Scenes
         GameObject background = new GameObject("Background", typeof(RectTransform), typeof(Image));
         background.GetComponent<Image>().sprite = new Sprite { name = "Clouds" };
         background.GetComponent<RectTransform>().rect = new Rect { width = 3000f };
-        background.AddComponent<BackgroundScrollUI>().Set("background", background.transform).Set("scrollSpeed", 100f);
+        background.AddComponent<BackgroundScrollUI>().Set("background", background.transform).Set("scrollSpeed", 100f).Set("maxY", 10f).Set("yFrequency", 1f);
         TutoPanelManager tuto = Sounds(Add<TutoPanelManager>("Tuto"));
         tuto.Set("tutoPanels", Enumerable.Range(0, 3).Select(i => Art("Panel" + i, tuto.gameObject)).ToArray());
         Button("Previous", tuto.gameObject, tuto.PreviousPanel);

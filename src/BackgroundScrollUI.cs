@@ -8,8 +8,8 @@ public class BackgroundScrollUI : MonoBehaviour
     [SerializeField] private float resetDistance = 2100f;
 
     private float minY = -10f; 
-    private float maxY; 
-    private float yFrequency; 
+    [SerializeField] private float maxY; 
+    [SerializeField] private float yFrequency; 
 
     [Space(20f)]
     [SerializeField] private float minAlpha;

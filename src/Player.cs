@@ -388,7 +388,7 @@ public class Player : Singleton<Player>
         }
 
         // Death to being to...light
-        if (rb.mass <= destroyWeightMinThreshold)
+        else if (rb.mass <= destroyWeightMinThreshold)
         {
             PlayerDie();
             AchievementManager.Instance.AddProgress("112", 1);
@@ -396,7 +396,7 @@ public class Player : Singleton<Player>
         }
 
         // Death for being to obese
-        if (playerBody.localScale.x >= destroyFatMaxThreshold)
+        else if (playerBody.localScale.x >= destroyFatMaxThreshold)
         {
             PlayerDie();
             AchievementManager.Instance.AddProgress("115", 1);
@@ -404,7 +404,7 @@ public class Player : Singleton<Player>
         }
 
         // Death for being te slim
-        if (playerBody.localScale.x <= destroyFatMinThreshold)
+        else if (playerBody.localScale.x <= destroyFatMinThreshold)
         {
             PlayerDie();
             AchievementManager.Instance.AddProgress("114", 1);

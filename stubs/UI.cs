@@ -1,5 +1,4 @@
-// Stand-in for Unity's UI, events, scene loading and TextMeshPro: the state that the scripts set and
-// read; nothing is drawn.
+// Stand-in for Unity's UI, events, scene loading and TextMeshPro; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): only the members that src/ calls, so that the scripts
-// run on .NET; nothing is rendered.
+// Stand-in for the Unity engine (UnityEngine): only the members that src/ calls; nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -77,6 +77,14 @@ public class GameTests : SceneTest
     }
 
     [Fact]
+    public void TooHeavyAndTooFatAtOnceDiesOnce()
+    {
+        Eat("Pizza");
+        Eat("Soda", 4);
+        EatingPastALimitKills("Pizza", 1, "113");
+    }
+
+    [Fact]
     public void NumberKeysUseTheThreeItemSlots()
     {
         Scenes.Items.ForEach(item => item.AddItem(1));
